@@ -19,7 +19,7 @@ namespace ResearchService
 
 			SqlCommand oSqlCommand;
 
-			string strSqlConnection = "Data Source=dbserver.example\\sql2000;Database=MessengerData;Integrated Security=SSPI";
+			string strSqlConnection = System.Configuration.ConfigurationManager.ConnectionStrings["MessengerData"].ConnectionString;
 
 			SqlConnection oSqlConnection = new SqlConnection(strSqlConnection);
 

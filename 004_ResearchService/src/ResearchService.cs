@@ -12,7 +12,6 @@ namespace ResearchService {
     using System.Data.SqlClient;
     using Microsoft.Samples.Office.ResearchService.Registration;
     using Microsoft.Samples.Office.ResearchService.Query;
-    using RSCL;
 
     public class ResearchService : Microsoft.Samples.Office.ResearchService.ResearchWebService {
         public ResearchService() {
@@ -35,7 +34,7 @@ namespace ResearchService {
             mySubResponseWriter = new ContentResponseWriter();
 
 
-            connectionString = "Data Source=sqlhost.example\\sql2000;Database=MessengerData;Integrated Security=SSPI";
+            connectionString = System.Configuration.ConfigurationManager.ConnectionStrings["MessengerData"].ConnectionString;
             connection = new SqlConnection(connectionString);
 
             try {

@@ -14,7 +14,7 @@ namespace grades {
         public string Get_Grades(long nProfessorID, long lngCourseID) {
             string strRet;
             if (bValidUser(nProfessorID, lngCourseID)) {
-                SqlConnection objConn = new SqlConnection("Data Source=localhost;Integrated Security=SSPI;Initial Catalog=Grades");
+                SqlConnection objConn = new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["Grades"].ConnectionString);
                 DataSet objDS = new DataSet();
                 try {
                     string strSQL = "SELECT tbl_Student.Student_Name, tbl_Grades.Quiz_Grade, tbl_Grades.HomeWork, tbl_Grades.MidTerm, tbl_Grades.Participation, tbl_Grades.FinalExam FROM tbl_Student INNER JOIN (tbl_Professor INNER JOIN (tbl_Course INNER JOIN tbl_Grades ON tbl_Course.Course_ID=tbl_Grades.Course_ID) ON tbl_Professor.Professor_ID=tbl_Grades.Professor_ID) ON tbl_Student.Student_ID=tbl_Grades.Student_ID WHERE tbl_Professor.Professor_ID=@profID AND tbl_Course.Course_ID=@courseID";
