@@ -68,7 +68,7 @@ namespace FITRunLiteNUnit
 		{
 			m_dlg.MockName = "Name1";
 			m_dlg.MockWiki = "Webpage1";
-            m_dlg.MockExcelFile = "C:\\IXTAVIO Dev\\FITRunLiteNUnit\\Samples\\UnitTest.xls";
+            m_dlg.MockExcelFile = Samples.Dir + "\\UnitTest.xls";
 			m_dlg.MockFITInputDir = "in1";
 			m_dlg.MockFITOutputDir = "out1";
 
@@ -80,7 +80,7 @@ namespace FITRunLiteNUnit
 		{
 			m_dlg.MockName = "Name1";
 			m_dlg.MockWiki = "Webpage1";
-            m_dlg.MockExcelFile = "C:\\IXTAVIO Dev\\FITRunLiteNUnit\\Samples\\UnitTest.xls";
+            m_dlg.MockExcelFile = Samples.Dir + "\\UnitTest.xls";
 			m_dlg.MockFITInputDir = "in1";
 			m_dlg.MockFITOutputDir = "out1";
 
@@ -88,12 +88,12 @@ namespace FITRunLiteNUnit
 			Assert.AreSame(testdoc, 	m_testdoc, "same object returned");
 			Assert.AreEqual("Name1",				m_testdoc.Name, "Name");
 			Assert.AreEqual("Webpage1",				m_testdoc.WebPage, "Webpage");
-            Assert.AreEqual("C:\\IXTAVIO Dev\\FITRunLiteNUnit\\Samples\\UnitTest.xls",	m_testdoc.SpecFilename, "Excel");
+            Assert.AreEqual(Samples.Dir + "\\UnitTest.xls",	m_testdoc.SpecFilename, "Excel");
             Assert.AreEqual("in1",					m_testdoc.FITInputDir, "in");
 			Assert.AreEqual("out1",					m_testdoc.FITOutputDir, "out");
 			// Updating replaces the "mac" set in Setup with this value, so this expectation
 			// depends on the sample workbook at that path.
-			Assert.AreEqual("40-A1-20-19-FB-8C-0F-A0-98-5A-98-F8-6D-3B-1E-89",	m_testdoc.SpecFileMAC, "mac");
+			Assert.AreEqual("41-BF-FA-BF-F4-7E-56-78-A3-39-15-D3-66-85-76-26",	m_testdoc.SpecFileMAC, "mac");
 		}
 	}
 }

@@ -87,14 +87,14 @@ namespace FITRunLiteNUnit
 			// writable on the test machine.
 			Assert.IsFalse(document.Save(), "can't save document without setting filename");
 
-            document.SaveAs("C:\\IXTAVIO Dev\\FITRunLiteNUnit\\Samples\\Test.xml");
-			Assert.AreEqual("C:\\IXTAVIO Dev\\FITRunLiteNUnit\\Samples\\Test.xml", document.GetFileName(), "file name set");
+            document.SaveAs(Samples.Dir + "\\Test.xml");
+			Assert.AreEqual(Samples.Dir + "\\Test.xml", document.GetFileName(), "file name set");
 
 			Assert.IsTrue(document.Save(), "can save document now filename is set");
 
 			// Loads into a separate Document with no change handler, so the checked values come
 			// only from the saved file.
-			Document other = Document.Load("C:\\IXTAVIO Dev\\FITRunLiteNUnit\\Samples\\Test.xml", null);
+			Document other = Document.Load(Samples.Dir + "\\Test.xml", null);
 			Assert.AreEqual("Name",		other.Project.Name, 			 "Name property");
 			Assert.AreEqual("TestTool",	other.Project.FITExe, 			 "TestToolExe property");
 			Assert.AreEqual("CUT",		other.Project.TestFixturesDir, 	 "TestFixturesDirDir property");

@@ -25,7 +25,7 @@ namespace FITRunLiteNUnit
 		[Test]
 		public void CheckExcel11Adapter()
 		{
-			SpreadsheetFile file = Excel11Adapter.Instance.OpenFile("C:\\IXTAVIO Dev\\FITRunLiteNUnit\\Samples\\UnitTest.xls");
+			SpreadsheetFile file = Excel11Adapter.Instance.OpenFile(Samples.Dir + "\\UnitTest.xls");
 
 			Assert.AreEqual("$TEST$", "$TEST$");
 

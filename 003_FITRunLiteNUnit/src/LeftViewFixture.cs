@@ -522,6 +522,8 @@ namespace FITRunLiteNUnit
 			TreeNode node = new TreeNode() ;
 			node.SelectedImageIndex = 1 ;
 			node.ImageIndex = 2 ;
+			// Mono collapses only a node that has children
+			node.Nodes.Add( new TreeNode() ) ;
 			node.Expand() ;
 			// ExpandCollapseNode shifts both indices by 2 according to the node's state: when
 			// expanded, 1 and 2 become 3 and 4; after Collapse, they return to 1 and 2.

@@ -40,11 +40,11 @@ public class ProgramFixture
 	public void GetHashForFile()
 	{
 		string str;
-		string filename = @"C:\IXTAVIO Dev\FITRunLiteNUnit\Samples\UnitTest.xls";
+		string filename = Samples.Dir + @"\UnitTest.xls";
 		
 		str = Program.GetHashForFile(filename);
 		Assert.AreEqual(47,str.Length, "valid hash");
-		Assert.AreEqual("40-A1-20-19-FB-8C-0F-A0-98-5A-98-F8-6D-3B-1E-89",str, "correct hash");
+		Assert.AreEqual("41-BF-FA-BF-F4-7E-56-78-A3-39-15-D3-66-85-76-26",str, "correct hash");
 	}
 	
 

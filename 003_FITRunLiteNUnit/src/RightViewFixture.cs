@@ -79,15 +79,15 @@ namespace FITRunLiteNUnit
 
 		/// <summary>
 		/// With no node, no document and null as the third argument, the view is expected to show
-		/// the welcome page.
+		/// the start page.
 		/// </summary>
 		[Test] public void UpdateAllNull()
 		{
-			// all the objects are null, this should show the welcome page
+			// all the objects are null, this should show the start page
 			m_RightView.Update( null, null, null );
 
 			// perform the test
-			Assert.AreEqual( "http://www.product-site.example/WinFitRunnerWelcome.htm", m_Browser.MockGetUrl(), "startup" );
+			Assert.AreEqual( "http://www.project-home.example/start.htm", m_Browser.MockGetUrl(), "startup" );
 		}
 
 		/// <summary>

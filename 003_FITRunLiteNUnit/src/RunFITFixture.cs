@@ -54,7 +54,8 @@ namespace FITRunLiteNUnit
 			Project project         = new Project();
 			project.Name            = "Payroll Unit Test";
 			project.TestFixturesDir = Samples.Dir;
-			project.FITExe          = Samples.Dir + @"\runFile.exe";
+			// Mono takes the runner's folder from the last '/' of its path, so no backslash here
+			project.FITExe          = Path.Combine( Samples.Dir, "runFile.exe" );
 			project.XlatFilename    = Samples.Dir + @"\FITLiteUnitTest.xsl";
 			project.AddTestDoc( testdoc, tempdir );
 

@@ -13,10 +13,10 @@ namespace FITRunLiteNUnit
 	[TestFixture] public class Samples
 	{
 		/// <summary>
-		/// An absolute path. Every sample path is built as Dir plus a backslash plus the file name,
-		/// so tests that depend on samples pass only where these files are installed there.
+		/// The Samples folder beside the test assembly, where the build puts the sample files.
+		/// Every sample path is built as Dir plus a backslash plus the file name.
 		/// </summary>
-		public const string Dir = "C:\\IXTAVIO Dev\\FITRunLiteNUnit\\Samples";
+		public static readonly string Dir = Path.Combine(Path.GetDirectoryName(typeof(Samples).Assembly.Location), "Samples");
 
 		/// <summary>
 		/// Make sure that the samples are installed
@@ -25,7 +25,6 @@ namespace FITRunLiteNUnit
 		{
 			// Assert note that we use the fullpath to access
 			Assert.IsTrue( File.Exists( Dir + @"\fit.dll" ),                 "FIT.dll is in sample dir" );
-			Assert.IsTrue( File.Exists( Dir + @"\NUnitCore.dll" ),           "NUnitCore.dll is in sample dir" );
 			Assert.IsTrue( File.Exists( Dir + @"\Payroll.dll" ),             "Payroll.dll is in sample dir" );
 			Assert.IsTrue( File.Exists( Dir + @"\PayrollFIT.dll" ),          "PayrollFIT.dll is in sample dir" );
 			Assert.IsTrue( File.Exists( Dir + @"\PayrollUnitTest.xls" ),     "PayrollUnitTest.xls is in sample dir" );

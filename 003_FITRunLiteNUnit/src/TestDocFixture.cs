@@ -114,7 +114,7 @@ namespace FITRunLiteNUnit
 		{
 			// Needs the sample workbook at this absolute path; loading it replaces the three SetUp
 			// suites with the single suite read from the file.
-			m_TestDoc.SpecFilename = @"C:\IXTAVIO Dev\FITRunLiteNUnit\Samples\PayrollUnitTest.xls";
+			m_TestDoc.SpecFilename = Samples.Dir + @"\PayrollUnitTest.xls";
 			m_TestDoc.Refresh();
 			Assert.AreEqual(1, m_TestDoc.TestSuites.Length);
 			Assert.AreEqual("BusinessLogic", m_TestDoc.TestSuites[0].Name, "1");

@@ -115,7 +115,6 @@ namespace FITRunLite
 					}
 				}
 
-				file.Close();
 				tables = new Table[tablelist.Count];
 				tablelist.CopyTo(tables);
 			}

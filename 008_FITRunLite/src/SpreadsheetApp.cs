@@ -5,6 +5,7 @@
  */
 using System;
 using System.IO;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace FITRunLite
 {
@@ -112,15 +113,5 @@ namespace FITRunLite
 			}
 			return new Excel11Workbook(workbook);
 		}
-	}
-
-	/// <summary>
-	/// Summary description for SpreadsheetFile.
-	/// </summary>
-	public abstract class SpreadsheetFile
-	{
-		public abstract string Name {get;}
-		public abstract void Close();
-		public abstract SpreadsheetPage[] Pages {get;}
 	}
 }
