@@ -16,8 +16,6 @@ namespace FITRunLite
 	/// </summary>
 	public class MainForm : System.Windows.Forms.Form
 	{
-		public const string ProjectFilter = "FITRunLite projects (*.xml)|*.xml|All Files (*.*)|*.*";
-
 		private System.Windows.Forms.MainMenu mainMenu;
 		private System.Windows.Forms.MenuItem menuFile;
 		private System.Windows.Forms.MenuItem menuFileNew;
@@ -228,7 +226,7 @@ namespace FITRunLite
 		private void menuFileOpen_Click(object sender, System.EventArgs e)
 		{
 			OpenFileDialog dlg = new OpenFileDialog();
-			dlg.Filter = ProjectFilter;
+			dlg.Filter = WinProgram.ProjectFilter;
 			if(dlg.ShowDialog() == DialogResult.OK)
 				OpenDocument(dlg.FileName);
 		}
@@ -236,15 +234,12 @@ namespace FITRunLite
 		private void menuFileSave_Click(object sender, System.EventArgs e)
 		{
 			if(!WinProgram.Instance.SaveDocument())
-				menuFileSaveAs_Click(sender, e);
+				WinProgram.Instance.SaveAsAskingName();
 		}
 
 		private void menuFileSaveAs_Click(object sender, System.EventArgs e)
 		{
-			SaveFileDialog dlg = new SaveFileDialog();
-			dlg.Filter = ProjectFilter;
-			if(dlg.ShowDialog() == DialogResult.OK)
-				WinProgram.Instance.SaveAsDocument(dlg.FileName);
+			WinProgram.Instance.SaveAsAskingName();
 		}
 
 		private void menuFileExit_Click(object sender, System.EventArgs e)

@@ -14,6 +14,8 @@ namespace FITRunLite
 	/// </summary>
 	public class WinProgram : Program
 	{
+		public const string ProjectFilter = "FITRunLite projects (*.xml)|*.xml|All Files (*.*)|*.*";
+
 		private Document m_Document;
 
 		static WinProgram()
@@ -106,16 +108,21 @@ namespace FITRunLite
 				"FITRunLite", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
 			if(answer == DialogResult.Cancel)
 				return false;
-			if(answer == DialogResult.Yes && !SaveDocument())
-			{
-				SaveFileDialog dlg = new SaveFileDialog();
-				dlg.Filter = MainForm.ProjectFilter;
-				if(dlg.ShowDialog() != DialogResult.OK)
-					return false;
-				SaveAsDocument(dlg.FileName);
-				return !m_Document.IsDirty();
-			}
-			return true;
+			return answer == DialogResult.No || SaveDocument() || SaveAsAskingName();
+		}
+
+		/// <summary>
+		/// Saves the document under a name the user picks
+		/// </summary>
+		/// <returns>false when the user cancels, or the save fails</returns>
+		public bool SaveAsAskingName()
+		{
+			SaveFileDialog dlg = new SaveFileDialog();
+			dlg.Filter = ProjectFilter;
+			if(dlg.ShowDialog() != DialogResult.OK)
+				return false;
+			SaveAsDocument(dlg.FileName);
+			return !m_Document.IsDirty();
 		}
 	}
 }
