@@ -65,9 +65,10 @@ namespace ResearchService {
 			}
 
 			res.RangeStart = ActualStartAt;
-			res.RangeCount = RecordsPerPage;
+			// The rows this page holds: five, or fewer on the last page.
+			res.RangeCount = Math.Max(0, Math.Min(RecordsPerPage, dt.Rows.Count - ActualStartAt + 1));
 			// Reports the full row count, not just one page, so 12 matches give 12 here while
-			// RangeCount stays 5.
+			// the first page's RangeCount is 5.
 			res.RangeTotalAvailable = Convert.ToInt32(dt.Rows.Count);
 
 			if(dt.Rows.Count > 0) {

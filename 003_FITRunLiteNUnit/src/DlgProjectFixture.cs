@@ -71,7 +71,7 @@ namespace FITRunLiteNUnit
 			Assert.AreEqual("FITExe1",					m_project.FITExe, 				"FITExe");
 			Assert.AreEqual("TestFixturesDir1",			m_project.TestFixturesDir, 		"TestFixturesDir");
 			Assert.AreEqual("Xlat1",					m_project.XlatFilename, 		"Xlat");
-			Assert.AreEqual("Last Run1",				m_dlg.MockLastTestRun, 			"Last Run");
+			Assert.AreEqual("Last Run1",				m_project.LastTestRun, 			"Last Run");
 		}
 	}
 }

@@ -25,7 +25,7 @@ namespace FITRunLiteNUnit
 			if ( url == "error" )
 				throw new Exception( "unknown error" ) ;
 			if ( url == "unknownurl" )
-				throw new Exception( "Exception from HRESULT: 0x800C0005.") ;
+				throw new System.Runtime.InteropServices.COMException( "Exception from HRESULT: 0x800C0005.", unchecked( (int)0x800C0005 ) ) ;
 		}	
 
 		public string MockGetUrl()

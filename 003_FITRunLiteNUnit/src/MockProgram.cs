@@ -86,6 +86,8 @@ namespace FITRunLiteNUnit
 				m_Document = new Document() ;
 				m_Document.SetFileName( filename ) ;
 			}
+			if ( handler != null )
+				m_Document.SetObserver( handler ) ;
 			return empty ;
 		}
 

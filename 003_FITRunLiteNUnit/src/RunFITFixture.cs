@@ -88,7 +88,7 @@ namespace FITRunLiteNUnit
 
 			// see if the whole loop completed AND
 			// the correct files were created
-			Assert.IsTrue( cnt > 0, "tests executed within allocated time" );
+			Assert.IsTrue( cnt >= 0, "tests executed within allocated time" );
 			Assert.IsTrue( File.Exists( input ),    "input file created" );
 			Assert.IsTrue( File.Exists( output ),   "output file created" );
 

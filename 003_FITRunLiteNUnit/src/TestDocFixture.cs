@@ -110,6 +110,19 @@ namespace FITRunLiteNUnit
 		}
 
 		[Test]
+		public void RefreshUnreadableDoc()
+		{
+			// A spec file that is there but is no workbook is reported, and the suites stay.
+			string file = System.IO.Path.GetTempFileName();
+			System.IO.File.WriteAllText(file, "not a workbook");
+			m_TestDoc.SpecFilename = file;
+			m_TestDoc.Refresh();
+			System.IO.File.Delete(file);
+			Assert.AreEqual(3, m_TestDoc.TestSuites.Length, "suites kept");
+			StringAssert.StartsWith("Spreadsheet.GetTestSuiteNames()", MockProgram.Instance.MockGetErrorMsg());
+		}
+
+		[Test]
 		public void RefreshValidDoc()
 		{
 			// Needs the sample workbook at this absolute path; loading it replaces the three SetUp

@@ -46,10 +46,10 @@ namespace FITRunLiteNUnit
 			Table table = new Table(rows, "testA");
 			TestRow[] tds = TestRow.ProcessRows(table);
 
-			Assert.AreEqual("seven", tds[0].TestCells[0], "1");
-			Assert.AreEqual("eight", tds[1].TestCells[1], "2");
-			Assert.AreEqual("nine", tds[2].TestCells[2], "3");
-			Assert.IsNull(tds[2].TestCells[3], "-");
+			Assert.AreEqual("seven", tds[0].TestCells[0].Expected, "1");
+			Assert.AreEqual("eight", tds[0].TestCells[1].Expected, "2");
+			Assert.AreEqual("nine", tds[0].TestCells[2].Expected, "3");
+			Assert.AreEqual(3, tds[0].TestCells.Length, "-");
 		}
 	}
 }

@@ -2,8 +2,8 @@
  * Answers research-pane queries by passing the query text to a stored procedure and writing each
  * returned row into a content writer as a heading, a paragraph and a separator line. Registration
  * returns a new response with nothing set on it. Query closes its connection in the finally block
- * on every path. It builds the response from the writer only after that, so any rows written
- * before an exception are still returned.
+ * on every path. A failed query is passed on to the caller; otherwise the response is built from
+ * the writer after that.
  */
 namespace ResearchService {
     using System;
@@ -69,15 +69,15 @@ namespace ResearchService {
                             
             } 
             catch (System.Exception e) {                
-                 
+                throw;
             } 
             finally {                
                 // Calling Close on a connection that never opened does nothing, so this is also
                 // safe to run when Open throws.
                 connection.Close();
             }
-            // Runs after the finally block, so every call returns a response, holding whatever
-            // rows were written.
+            // Runs after the finally block, so every query that did not fail returns a response
+            // holding the rows written.
             response.WriteResponse(myResponseWriter);
             return response;
         }

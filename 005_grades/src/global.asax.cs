@@ -29,6 +29,11 @@ namespace grades {
         }
 
         public void Application_AuthenticateRequest(Object sender, EventArgs e) {
+            // Behind a front web server that signs the caller in (nginx's basic authentication),
+            // its login arrives as REMOTE_USER.
+            string login = Request.ServerVariables["REMOTE_USER"];
+            if ((Context.User == null || !Context.User.Identity.IsAuthenticated) && login != null && login.Length > 0)
+                Context.User = new System.Security.Principal.GenericPrincipal(new System.Security.Principal.GenericIdentity(login, "Basic"), new string[0]);
         }
 
         public void Application_Error(Object sender, EventArgs e) {

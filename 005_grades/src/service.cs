@@ -26,7 +26,7 @@ namespace grades {
                     objDA.Fill(objDS);
                     strRet = objDS.GetXml();
                 } catch (Exception ex) {
-                    strRet = ex.Message;
+                    throw;
                 } finally {
                     objConn.Close();
                 }
@@ -38,7 +38,11 @@ namespace grades {
         }
 
         private bool bValidUser(object nProfessorid, object lngCourseid) {
-            return Convert.ToInt64(nProfessorid) == 1 && Convert.ToInt64(lngCourseid) == 1;
+            // The caller must be signed in (ASP.NET puts the request's user on the thread) as the
+            // professor's own login, which the setting "Professor" + id names.
+            System.Security.Principal.IIdentity caller = System.Threading.Thread.CurrentPrincipal.Identity;
+            return caller.IsAuthenticated && caller.Name == System.Configuration.ConfigurationManager.AppSettings["Professor" + nProfessorid]
+                && Convert.ToInt64(nProfessorid) == 1 && Convert.ToInt64(lngCourseid) == 1;
         }
     }
 }

@@ -36,6 +36,7 @@ namespace Ixtavio.MlbSmartTag {
             RegistryKey rk = Registry.CurrentUser;
             rk = rk.CreateSubKey(actionsKey);
             rk.SetValue(null, string.Empty);
+            rk.Close();
         }
         
         /// <summary>

@@ -35,6 +35,7 @@ namespace Ixtavio.MlbSmartTag {
             RegistryKey rk = Registry.CurrentUser;
             rk = rk.CreateSubKey(recognizersKey);
             rk.SetValue(null, string.Empty);
+            rk.Close();
         }
         
         /// <summary>

@@ -70,7 +70,7 @@ namespace FITRunLite
 		}
 
 		/// <summary>
-		/// Updates the model with the values showing in the dialog; the last test run is only shown
+		/// Updates the model with the values showing in the dialog
 		/// </summary>
 		/// <returns>the updated project</returns>
 		public Project UpdateProject()
@@ -84,6 +84,7 @@ namespace FITRunLite
 			this.m_Project.FITExe = this.textBoxTestTool.Text;
 			this.m_Project.TestFixturesDir = this.textBoxTestFixturesDir.Text;
 			this.m_Project.XlatFilename = this.textBoxXlatFile.Text;
+			this.m_Project.LastTestRun = this.textBoxLastTestRun.Text;
 			return this.m_Project;
 		}
 

@@ -555,7 +555,7 @@ namespace FITRunLite
 		/// <summary>
 		/// Reloads only when the spec file exists and its hash differs from the stored one. A
 		/// document that has never been loaded has a null MAC, so its first Refresh always loads. A
-		/// missing file leaves the current suites untouched.
+		/// missing or unreadable file leaves the current suites untouched.
 		/// </summary>
 		public override void Refresh()
 		{
@@ -566,16 +566,25 @@ namespace FITRunLite
 				if (hash != m_SpecFileMAC)
 				{
 					// the spreadsheet has changed so we need to reload the tests from it
-					m_TestSuites.Clear();
-					// The suites are cleared and rebuilt from every page before the new hash is
-					// stored. The hash is recorded only after loading has run.
+					// The suites are read from every page, then replace the old ones before the new
+					// hash is stored. A page that cannot be read (its error already reported) leaves
+					// the old suites and hash, so the next Refresh tries again.
 					string[] TestSuiteNames = m_Spreadsheet.GetTestSuiteNames(m_SpecFilename);
+					if (TestSuiteNames == null)
+						return;
+					TestSuiteCollection suites = new TestSuiteCollection();
 					foreach (string suiteName in TestSuiteNames)
 					{
+						Table[] tables = m_Spreadsheet.GetTables(m_SpecFilename, suiteName);
+						if (tables == null)
+							return;
 						TestSuite suite = new TestSuite();
-						suite.Initialise(suiteName, m_Spreadsheet.GetTables(m_SpecFilename, suiteName));
-						m_TestSuites.Add(suite);
+						suite.Initialise(suiteName, tables);
+						suites.Add(suite);
 					}
+					m_TestSuites.Clear();
+					foreach (TestSuite suite in suites)
+						m_TestSuites.Add(suite);
 
 					// Assigning through the property, not the field, also resets the parent
 					// Project's LastTestRun and sends a document notification.

@@ -38,9 +38,10 @@ namespace FITRunLite
 			}
 			catch(Exception e)
 			{
-				// Only this exact exception message brings up the local not-available page; any
-				// other failure is reported through ErrorMsg.
-				if(e.Message=="Exception from HRESULT: 0x800C0005.")
+				// Only the control's resource-not-found error (HRESULT 0x800C0005, whatever the
+				// message's language) brings up the local not-available page; any other failure is
+				// reported through ErrorMsg.
+				if(e.HResult==unchecked((int)0x800C0005))
 					OpenURL(GetErrorPage("PageNotAvailable.htm"));
 				else
 					Program.m_instance.ErrorMsg("RightView.LoadURL()", e.Message);

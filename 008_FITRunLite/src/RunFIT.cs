@@ -61,10 +61,10 @@ namespace FITRunLite
 			{
 				if(TranslateFile(htmlFile, m_RunningSuite.FITInputFile, m_Project.XlatFilename))
 					retval = Start(m_Project.FITExe, m_RunningSuite.FITInputFile, m_RunningSuite.FITOutputFile, m_RunningSuite.FixturePath);
-				// The temp XML only feeds the transform and is deleted whether or not translation
-				// succeeded.
-				File.Delete(htmlFile);
 			}
+			// The temp XML only feeds the transform and is deleted whether or not serialization
+			// or translation succeeded.
+			File.Delete(htmlFile);
 
 
 			return retval;
@@ -78,9 +78,9 @@ namespace FITRunLite
 			{
 				// GetProcessById throws when the process no longer exists, and the empty catch
 				// treats that as finished.
-				Process p = Process.GetProcessById(PID);
-				if(p!=null)
-					exited = p.HasExited?true:false;
+				using(Process p = Process.GetProcessById(PID))
+					if(p!=null)
+						exited = p.HasExited?true:false;
 			}
 			catch(Exception)
 			{
@@ -110,6 +110,8 @@ namespace FITRunLite
 				// executable and arguments in its message and reaches DoTimerEvent's caller.
 				System.Threading.Thread.Sleep(500);	// allow process id to be filled in
 				PID = proc.Id;
+				// Only the id is kept; IsComplete looks the process up again by it.
+				proc.Close();
 			}
 			catch(Exception e)
 			{

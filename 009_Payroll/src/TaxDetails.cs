@@ -73,10 +73,10 @@ namespace Payroll
 		public override int WklyIncomeTax(int Earnings)
 		{
 			int tax = 0;
-			// Zero or negative codes and earnings give no tax, which also keeps the division below
-			// from dividing by zero. Integer division truncates: earnings 1000 with code 60 use an
-			// allowance of 30, giving (1000 - 30) / 60 = 16.
-			if (m_TaxCode > 0 && Earnings > 0)
+			// Zero or negative codes, and earnings no higher than the allowance, give no tax, which
+			// also keeps the division below from dividing by zero. Integer division truncates:
+			// earnings 1000 with code 60 use an allowance of 30, giving (1000 - 30) / 60 = 16.
+			if (m_TaxCode > 0 && Earnings > WklyTaxFreeAllow())
 				tax = (Earnings - WklyTaxFreeAllow()) / m_TaxCode;
 			return tax;
 		}

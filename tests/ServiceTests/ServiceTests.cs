@@ -1,5 +1,7 @@
 extern alias r001;
 extern alias r004;
+using System.Security.Principal;
+using System.Threading;
 using System.Xml;
 using NUnit.Framework;
 
@@ -62,16 +64,27 @@ namespace ServiceTests
 			Assert.AreEqual("SUCCESS", Text(Load(new r004::ResearchService.ResearchService().Registration("<ProviderUpdate/>")), "Status"));
 		}
 
+		/// <summary>The grades service called by a request signed in with this login (none when
+		/// empty): ASP.NET puts the request's user on the thread.</summary>
+		static grades.Service SignedIn(string login)
+		{
+			Thread.CurrentPrincipal = new GenericPrincipal(new GenericIdentity(login), new string[0]);
+			return new grades.Service();
+		}
+
 		[Test]
 		public void GetGradesGivesTheCourseGradesToProfessorOneOnly()
 		{
-			XmlDocument grades = Load(new grades.Service().Get_Grades(1, 1));
+			XmlDocument grades = Load(SignedIn("professor1").Get_Grades(1, 1));
 			string[] names = new string[3];
 			for (int i = 0; i < 3; i++)
 				names[i] = Text(grades, "Student_Name", i);
 			CollectionAssert.AreEquivalent(new[] { "Alice Moore", "Ben Ortiz", "Carla Nguyen" }, names);
 			Assert.AreEqual(3, grades.GetElementsByTagName("FinalExam").Count);
-			Assert.AreEqual("Invalid user", new grades.Service().Get_Grades(2, 1));
+			Assert.AreEqual("Invalid user", SignedIn("professor1").Get_Grades(2, 1));
+			// Professor 1's ids alone get nothing: not signed in, or signed in as another login.
+			Assert.AreEqual("Invalid user", SignedIn("").Get_Grades(1, 1));
+			Assert.AreEqual("Invalid user", SignedIn("student").Get_Grades(1, 1));
 		}
 	}
 }
