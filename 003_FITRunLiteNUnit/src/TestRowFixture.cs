@@ -35,6 +35,7 @@ namespace FITRunLiteNUnit
 			Assert.AreEqual("four", testRow.TestCells[0].Expected, "four");
 		}
 
+		[Test]
 		public void ProcessRows()
 		{
 			string[] vals1 = new string[3]{"one", "two", "three"};
