@@ -20,8 +20,8 @@ namespace grades {
                     string strSQL = "SELECT tbl_Student.Student_Name, tbl_Grades.Quiz_Grade, tbl_Grades.HomeWork, tbl_Grades.MidTerm, tbl_Grades.Participation, tbl_Grades.FinalExam FROM tbl_Student INNER JOIN (tbl_Professor INNER JOIN (tbl_Course INNER JOIN tbl_Grades ON tbl_Course.Course_ID=tbl_Grades.Course_ID) ON tbl_Professor.Professor_ID=tbl_Grades.Professor_ID) ON tbl_Student.Student_ID=tbl_Grades.Student_ID WHERE tbl_Professor.Professor_ID=@profID AND tbl_Course.Course_ID=@courseID";
 
                     SqlCommand objCmd = new SqlCommand(strSQL, objConn);
-                    objCmd.Parameters.Add("@profID", (object)nProfessorID);
-                    objCmd.Parameters.Add("@courseID", (object)lngCourseID);
+                    objCmd.Parameters.Add("@profID", nProfessorID);
+                    objCmd.Parameters.Add("@courseID", lngCourseID);
                     SqlDataAdapter objDA = new SqlDataAdapter(objCmd);
                     objDA.Fill(objDS);
                     strRet = objDS.GetXml();
