@@ -17,7 +17,7 @@ namespace FITRunLiteNUnit
 		[Test]
 		public void IsInstalled()
 		{
-			Assert.AreEqual("Excel11", 			 "Excel11", "name of product");
+			Assert.AreEqual("Excel11", 			 Excel11Adapter.ProductName, "name of product");
 			// Fails on any machine where the adapter reports the product as absent.
 			Assert.IsTrue(Excel11Adapter.Instance.IsInstalled(), "product installed on this PC");
 		}
@@ -28,7 +28,7 @@ namespace FITRunLiteNUnit
 			SpreadsheetFile file = Excel11Adapter.Instance.OpenFile(Samples.Dir + "\\UnitTest.xls");
 			try
 			{
-				Assert.AreEqual("$TEST$", "$TEST$");
+				Assert.AreEqual("$TEST$", Spreadsheet.TableTag);
 
 				Assert.AreEqual(file.Name, 			"UnitTest.xls",	"Book has been opened");
 				Assert.AreEqual(3,		file.Pages.Length, 				"Book has three worksheets");
@@ -41,7 +41,7 @@ namespace FITRunLiteNUnit
 				SpreadsheetPage sheetA = sheets[0];
 
 				//check first table
-				SpreadsheetPageArea page1 = sheetA.FindFirstTag("$TEST$");
+				SpreadsheetPageArea page1 = sheetA.FindFirstTag(Spreadsheet.TableTag);
 				// The area's address is the tag cell itself, written as an absolute address with
 				// dollar signs.
 				Assert.AreEqual("$B$3",		page1.GetAddress(),			"address for table1");
@@ -77,11 +77,11 @@ namespace FITRunLiteNUnit
 
 				// check sheet B
 				SpreadsheetPage			sheetB = sheets[1];
-				Assert.IsNull(sheetB.FindFirstTag("$TEST$"),			"no tables in sheet B");
+				Assert.IsNull(sheetB.FindFirstTag(Spreadsheet.TableTag),			"no tables in sheet B");
 
 				// check sheet C
 				SpreadsheetPage			sheetC = sheets[2];
-				SpreadsheetPageArea pageC1 = sheetC.FindFirstTag("$TEST$");
+				SpreadsheetPageArea pageC1 = sheetC.FindFirstTag(Spreadsheet.TableTag);
 				Assert.AreEqual("$E$8",		pageC1.GetAddress(),		"address for table4");
 				Assert.AreEqual("$TEST$",	pageC1.GetCellAtOffset(0,0).ToString());
 				Assert.AreEqual("a",		pageC1.GetCellAtOffset(0,1).ToString());
