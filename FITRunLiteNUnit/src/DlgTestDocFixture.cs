@@ -49,7 +49,7 @@ namespace FITRunLiteNUnit
 		}
 
 		[Test]
-		public void UpdateProjectInvalid()
+		public void UpdateTestDocInvalid()
 		{
 			m_dlg.MockName = "Name1";
 			m_dlg.MockWiki = "Webpage1";
@@ -76,7 +76,7 @@ namespace FITRunLiteNUnit
 		}
 
 		[Test]
-		public void UpdateProjectValid()
+		public void UpdateTestDocValid()
 		{
 			m_dlg.MockName = "Name1";
 			m_dlg.MockWiki = "Webpage1";

@@ -298,8 +298,8 @@ namespace FITRunLiteNUnit
 			Assert.AreEqual( "testZ", m_tree.Nodes[0].Nodes[0].Text, "name testZ" ) ;
 			Assert.AreEqual( 1,  m_tree.Nodes[0].Nodes.Count, "one doc" ) ;
 			Assert.AreEqual( 1, project.GetTestDocs().Count, "1 doc" ) ;
-			// Deleting the selected document node also removes testdoc from the project, taking
-			// its count from 1 to 0.
+			// Deleting the selected document node removes testdoc from the project, taking its
+			// count from 1 to 0.
 			m_view.DeleteSelectedNode() ;
 			Assert.AreEqual( 0, project.GetTestDocs().Count, "no docs" ) ;
 		}
@@ -484,18 +484,16 @@ namespace FITRunLiteNUnit
 			TreeNode node3 = m_view.CreateTestDocNode( testdoc3 ) ;
 
 			Assert.AreEqual( 3, m_tree.Nodes[0].Nodes.Count, "2" ) ;
-			// The cast assumes GetTestDocs returns a ListCollection, or it throws
-			// InvalidCastException. With all three documents still in the project, no node is
-			// removed.
+			// With all three documents still in the project, no node is removed.
 			LeftView.RemoveChildNodesNotFound( root,
-				(ListCollection) (project.GetTestDocs()) );
+				project.GetTestDocs() );
 			Assert.AreEqual( 3, m_tree.Nodes[0].Nodes.Count, "2" ) ;
 			// Deleting from the project leaves the tree at three nodes until
 			// RemoveChildNodesNotFound runs again, which then drops only the node for testdoc2.
 			project.DeleteTestDoc( testdoc2 ) ;
 			Assert.AreEqual( 3, m_tree.Nodes[0].Nodes.Count, "2" ) ;
 			LeftView.RemoveChildNodesNotFound( root,
-				(ListCollection) (project.GetTestDocs()) ) ;
+				project.GetTestDocs() ) ;
 			Assert.AreEqual( 2, m_tree.Nodes[0].Nodes.Count, "2" ) ;
 		}
 

@@ -44,7 +44,7 @@ namespace FITRunLiteNUnit
 			Spreadsheet sheet = new Spreadsheet( new MockSpreadsheetApp() );
 
 			// get the available worksheet
-			string[] MockSpreadsheetFiles = sheet.GetTestSuiteNames( "BadFile" );
+			string[] suitenames = sheet.GetTestSuiteNames( "BadFile" );
 			Assert.AreEqual( "Spreadsheet.GetTestSuiteNames(): Bad File", MockProgram.Instance.MockGetErrorMsg(), "Bad file error MockSpreadsheetFile" );
 			Assert.AreEqual( 0, MockSpreadsheetApp.p_OpenCnt, "no open files" );
 		}
