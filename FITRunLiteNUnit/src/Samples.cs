@@ -14,7 +14,7 @@ namespace FITRunLiteNUnit
 	{
 		/// <summary>
 		/// The Samples folder beside the test assembly, where the build puts the sample files.
-		/// Every sample path is built as Dir plus a backslash plus the file name.
+		/// Most sample paths are built as Dir plus a backslash plus the file name.
 		/// </summary>
 		public static readonly string Dir = Path.Combine(Path.GetDirectoryName(typeof(Samples).Assembly.Location), "Samples");
 

@@ -48,7 +48,7 @@ namespace FITRunLiteNUnit
 			int cnt = 0;
 			while ( cnt < 5 )
 			{
-				// Every slot shares one TableRow over the same strings, so each row reads "one",
+				// Each slot gets its own TableRow over the same strings, so each row reads "one",
 				// "two", "three".
 				m_rows[cnt] = new TableRow( m_cells );
 				cnt++;
