@@ -515,10 +515,10 @@ namespace FITRunLite
 			m_TestSuites = new TestSuiteCollection();
 			m_Name = "default";
 
-			string appname = "Excel11";
+			string appname = Excel11Adapter.ProductName;
 
 			if (UseExcel11.Enabled)
-				appname = "Excel11";
+				appname = Excel11Adapter.ProductName;
 
 			m_Spreadsheet = new Spreadsheet(appname);
 		}
@@ -687,7 +687,7 @@ namespace FITRunLite
 				// Project. In that case only the notification runs.
 				Project proj = m_Parent as Project;
 				if (proj != null)
-					proj.LastTestRun = "No test results";
+					proj.LastTestRun = Project.InvalidTestRunDesc;
 				NotifyDoc(m_SpecFileMAC = value); 
 			}
 		}
