@@ -73,12 +73,12 @@ namespace FITRunLite
 		{
 			Excel11Range next = null;
 
-			Excel11Range nextrange = previous as Excel11Range;
-			if(nextrange!=null)
+			Excel11Range previousRange = previous as Excel11Range;
+			if(previousRange!=null)
 			{
 				// Excel's FindNext reuses the settings of the preceding Find on this range and
 				// starts after the previous match.
-				next = new Excel11Range(m_Range.FindNext(nextrange.m_Range));
+				next = new Excel11Range(m_Range.FindNext(previousRange.m_Range));
 			}
 
 			return next;

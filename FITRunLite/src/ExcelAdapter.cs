@@ -40,11 +40,11 @@ namespace FITRunLite
 
 				colA1++;
 			}
-			string number = (c2==' ')?String.Format("{0}", c1):String.Format("{0}{1}", c2, c1);
+			string column = (c2==' ')?String.Format("{0}", c1):String.Format("{0}{1}", c2, c1);
 
 			string abs = (absolute?"${0}${1}":"{0}{1}");
 
-			return String.Format(abs, number, row+1);
+			return String.Format(abs, column, row+1);
 		}
 	}
 }

@@ -56,15 +56,15 @@ namespace FITRunLite
 		{
 			int retval = 0;
 
-			string htmlFile = Path.GetTempFileName();
-			if(CreateXMLFile(htmlFile, m_RunningSuite))
+			string xmlFile = Path.GetTempFileName();
+			if(CreateXMLFile(xmlFile, m_RunningSuite))
 			{
-				if(TranslateFile(htmlFile, m_RunningSuite.FITInputFile, m_Project.XlatFilename))
+				if(TranslateFile(xmlFile, m_RunningSuite.FITInputFile, m_Project.XlatFilename))
 					retval = Start(m_Project.FITExe, m_RunningSuite.FITInputFile, m_RunningSuite.FITOutputFile, m_RunningSuite.FixturePath);
 			}
 			// The temp XML only feeds the transform and is deleted whether or not serialization
 			// or translation succeeded.
-			File.Delete(htmlFile);
+			File.Delete(xmlFile);
 
 
 			return retval;
@@ -150,9 +150,9 @@ namespace FITRunLite
 			FileStream fs = null;
 			try
 			{
-				XmlSerializer m_Serializer = new XmlSerializer(objToSerialize.GetType());
+				XmlSerializer serializer = new XmlSerializer(objToSerialize.GetType());
 				fs = new FileStream(filename, FileMode.Create);
-				m_Serializer.Serialize(fs, objToSerialize);
+				serializer.Serialize(fs, objToSerialize);
 				success = true;
 			}
 			catch(Exception e)
