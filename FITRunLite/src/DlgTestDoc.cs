@@ -78,7 +78,7 @@ namespace FITRunLite
 		/// <summary>
 		/// Updates the model with the values showing in the dialog
 		/// </summary>
-		/// <returns>the new or updated projectfolder, null if cancelled</returns>
+		/// <returns>the updated test doc, null if the values are not valid</returns>
 		public TestDoc UpdateTestDoc()
 		{
 			if(m_testdoc == null)
